@@ -187,16 +187,20 @@ namespace DesktopLock
 
             BackgroundThread.SetPassowrd();
             InitializeComponent();
+            Controls.Add(vir);
        }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void Flocker_FormClosing(object o, System.Windows.Forms.FormClosingEventArgs t)
         {
+            if (lockActive)
+                t.Cancel = true;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void Flocker_Load(object o, EventArgs t)
         {
+            SetupLocker();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -212,11 +216,20 @@ namespace DesktopLock
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void Flocker_Deactivate(object o, EventArgs t)
         {
+            if (lockActive)
+                Activate();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SetupLocker()
         {
+            if (previous)
+                return;
+
+            FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+            WindowState = System.Windows.Forms.FormWindowState.Maximized;
+            TopMost = true;
+            lockActive = true;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -232,16 +245,53 @@ namespace DesktopLock
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void Flocker_KeyDown(object o, KeyEventArgs t)
         {
+            if (t.KeyCode != Keys.Enter)
+                return;
+
+            if (registerMode)
+            {
+                if (settings.Password.Length == 0)
+                    return;
+
+                settings.SavePassword();
+                Close();
+            }
+            else if (settings.Password == BackgroundThread.PASSWORD)
+            {
+                lockActive = false;
+                Close();
+            }
+            else
+                settings.ClearPassword();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
+            this.SuspendLayout();
+            // 
+            // Flocker
+            // 
+            this.ClientSize = new System.Drawing.Size(640, 480);
+            this.KeyPreview = true;
+            this.Name = "Flocker";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "Desktop Lock";
+            this.Deactivate += new System.EventHandler(this.Flocker_Deactivate);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Flocker_FormClosing);
+            this.Load += new System.EventHandler(this.Flocker_Load);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Flocker_KeyDown);
+            this.ResumeLayout(false);
         }
     }
 }

@@ -1,0 +1,21 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ValtaFen
+{
+    public class CvirualDesktop : System.Windows.Forms.Panel
+    {
+        public CvirualDesktop()
+        {
+            Rectangle screen = SystemInformation.VirtualScreen;
+            Bitmap picture = new Bitmap(screen.Width, screen.Height);
+
+            using (Graphics graphics = Graphics.FromImage(picture))
+                graphics.CopyFromScreen(screen.Location, Point.Empty, screen.Size);
+
+            BackgroundImage = picture;
+            BackgroundImageLayout = ImageLayout.Stretch;
+            Dock = DockStyle.Fill;
+        }
+    }
+}

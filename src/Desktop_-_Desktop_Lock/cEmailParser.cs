@@ -1,0 +1,6 @@
+namespace AdvancedMailExtractor
+{
+    public class cEmailParser
+    {
+    }
+}

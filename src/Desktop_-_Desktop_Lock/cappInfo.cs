@@ -1,0 +1,6 @@
+namespace DesktopLock
+{
+    public class cappInfo
+    {
+    }
+}
