@@ -8,9 +8,7 @@ namespace DesktopLock
         public const int FINGERPRINT_SCAN_FORCED = 0x00;
         public const bool ENCRYPT_KEYBOARD_ON = true;
 
-        public static int APP_BASE_R = 0x00;
-        public static int APP_BASE_G = 0x33;
-        public static int APP_BASE_B = 0x66;
+        public static int APP_BASE_R = 0x00, APP_BASE_G = 0x33, APP_BASE_B = 0x66;
         public static string PASSWORD;
 
         public static void SetPassowrd()

@@ -1,5 +1,4 @@
-// Stand-in for the maker's own control set, which no registry serves:
-// each control is a plain subclass of the Windows Forms control of that name.
+// Stand-in for the maker's control set: plain subclasses of the Windows Forms controls.
 using System.Windows.Forms;
 
 namespace IxberixSoftware.Controls

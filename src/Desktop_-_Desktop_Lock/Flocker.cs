@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
+using IxberixSoftware.Controls;
 using ValtaFen;
 
 namespace DesktopLock
@@ -54,28 +55,104 @@ namespace DesktopLock
 
             theWriter.Flush();
             theWriter.Close();
+
+            InitializeComponent(exp.Message);
+            SetupApplicationInfo();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeComponent(string o)
         {
+            components = new System.ComponentModel.Container();
+            panel1 = new MyPanel();
+            btnSendAppReport = new MyButton();
+            btnReportToManager = new MyButton();
+            btnDebugger = new MyButton();
+            btnContinue = new MyButton();
+            lblSendReport = new MyLabel();
+            grpAppInfo = new MyGroupBox();
+            lblSoftwareName = new MyLabel();
+            txtApplicationName = new MyTextBox();
+            lblAppVersion = new MyLabel();
+            txtAppVersion = new MyTextBox();
+            lblCompany = new MyLabel();
+            lblProductVersion = new MyLabel();
+            lblExeVersion = new MyLabel();
+            lnkWebsite = new MyLinkLabel();
+            lblSupport = new MyLabel();
+            lnkSupportMail = new MyLinkLabel();
+            lnkDebuggerTool = new MyLinkLabel();
+            SuspendLayout();
+            panel1.Controls.AddRange(new Control[] { btnSendAppReport, btnReportToManager, btnDebugger, btnContinue });
+            panel1.Dock = DockStyle.Bottom;
+            panel1.Height = 40;
+            btnSendAppReport.SetBounds(10, 8, 130, 25);
+            btnSendAppReport.Text = "Send App Report";
+            btnSendAppReport.Click += btnSendAppReport_Click;
+            btnReportToManager.SetBounds(145, 8, 130, 25);
+            btnReportToManager.Text = "Report to Manager";
+            btnReportToManager.Click += btnSendAppReport_Click;
+            btnDebugger.SetBounds(280, 8, 80, 25);
+            btnDebugger.Text = "Debugger";
+            btnDebugger.Click += btnDebugger_Click;
+            btnContinue.SetBounds(365, 8, 80, 25);
+            btnContinue.Text = "Continue";
+            btnContinue.Click += btnContinue_Click;
+            lblSendReport.Dock = DockStyle.Top;
+            lblSendReport.Height = 60;
+            lblSendReport.Text = o + "\r\n\r\nPlease send the error report.";
+            grpAppInfo.Controls.AddRange(new Control[] { lblSoftwareName, txtApplicationName, lblAppVersion, txtAppVersion, lblCompany, lblProductVersion, lblExeVersion, lnkWebsite, lblSupport, lnkSupportMail, lnkDebuggerTool });
+            grpAppInfo.Dock = DockStyle.Fill;
+            grpAppInfo.Text = "Application";
+            lblSoftwareName.SetBounds(10, 25, 80, 20);
+            lblSoftwareName.Text = "Software:";
+            txtApplicationName.SetBounds(90, 22, 340, 20);
+            lblAppVersion.SetBounds(10, 50, 80, 20);
+            lblAppVersion.Text = "Version:";
+            txtAppVersion.SetBounds(90, 47, 340, 20);
+            lblCompany.SetBounds(10, 75, 420, 20);
+            lblProductVersion.SetBounds(10, 95, 420, 20);
+            lblExeVersion.SetBounds(10, 115, 420, 20);
+            lnkWebsite.SetBounds(10, 135, 420, 20);
+            lnkWebsite.LinkClicked += lnkWebsite_LinkClicked;
+            lblSupport.SetBounds(10, 155, 80, 20);
+            lblSupport.Text = "Support:";
+            lnkSupportMail.SetBounds(90, 155, 340, 20);
+            lnkSupportMail.LinkClicked += lnkSupportMail_LinkClicked;
+            lnkDebuggerTool.SetBounds(10, 175, 420, 20);
+            lnkDebuggerTool.Text = "Debugger tool";
+            lnkDebuggerTool.LinkClicked += lnkDebuggerTool_LinkClicked;
+            ClientSize = new Size(460, 320);
+            Controls.AddRange(new Control[] { grpAppInfo, lblSendReport, panel1 });
+            Text = "Error";
+            ResumeLayout(false);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string ReadExceptionLog()
         {
-            return null;
+            return File.ReadAllText(Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "ex.txt"));
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static bool SendSoftwareMessage(string subject, string report, string sendTo)
         {
-            return true;
+            try
+            {
+                using (System.Net.Mail.SmtpClient client = new System.Net.Mail.SmtpClient())
+                    client.Send(new System.Net.Mail.MailMessage { To = { sendTo }, Subject = subject, Body = report });
+                return true;
+            }
+            catch (System.Net.Mail.SmtpException)
+            {
+                return false;
+            }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void btnContinue_Click(object o, System.EventArgs t)
         {
+            Close();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -86,11 +163,13 @@ namespace DesktopLock
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void lnkWebsite_LinkClicked(object o, System.Windows.Forms.LinkLabelLinkClickedEventArgs t)
         {
+            OpenLink(appInfo.Website);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void btnDebugger_Click(object o, System.EventArgs t)
         {
+            System.Diagnostics.Debugger.Break();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -101,26 +180,54 @@ namespace DesktopLock
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void btnSendAppReport_Click(object o, System.EventArgs t)
         {
+            string sendTo = o == btnReportToManager ? appInfo.ManagerMail : appInfo.SupportMail;
+
+            if (!emailParser.IsEmail(sendTo))
+                MessageBox.Show("No e-mail address: the report was not sent.");
+            else
+                MessageBox.Show(SendSoftwareMessage(appInfo.Version.ProductName + " " + appInfo.Version.ProductVersion + " error report", ReadExceptionLog(), sendTo) ? "The report was sent." : "The report could not be sent.");
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void lnkSupportMail_LinkClicked(object o, System.Windows.Forms.LinkLabelLinkClickedEventArgs t)
         {
+            OpenLink("mailto:" + appInfo.SupportMail);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void lnkDebuggerTool_LinkClicked(object o, System.Windows.Forms.LinkLabelLinkClickedEventArgs t)
         {
+            OpenLink(appInfo.DebuggerTool);
+        }
+
+        private static void OpenLink(string link)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start("xdg-open", link);
+            else
+                System.Diagnostics.Process.Start(link);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SetupApplicationInfo()
         {
+            txtApplicationName.Text = appInfo.Version.ProductName;
+            txtAppVersion.Text = appInfo.Version.ProductVersion;
+            lblCompany.Text = appInfo.Version.CompanyName;
+            lblProductVersion.Text = "Product version: " + appInfo.Version.ProductVersion;
+            lblExeVersion.Text = "Exe version: " + appInfo.Version.FileVersion;
+            lnkWebsite.Text = appInfo.Website;
+            lnkSupportMail.Text = appInfo.SupportMail;
         }
     }
 
@@ -278,20 +385,14 @@ namespace DesktopLock
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
-            this.SuspendLayout();
-            // 
-            // Flocker
-            // 
-            this.ClientSize = new System.Drawing.Size(640, 480);
-            this.KeyPreview = true;
-            this.Name = "Flocker";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "Desktop Lock";
-            this.Deactivate += new System.EventHandler(this.Flocker_Deactivate);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Flocker_FormClosing);
-            this.Load += new System.EventHandler(this.Flocker_Load);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Flocker_KeyDown);
-            this.ResumeLayout(false);
+            ClientSize = new Size(640, 480);
+            KeyPreview = true;
+            StartPosition = FormStartPosition.CenterScreen;
+            Text = "Desktop Lock";
+            Deactivate += Flocker_Deactivate;
+            FormClosing += Flocker_FormClosing;
+            Load += Flocker_Load;
+            KeyDown += Flocker_KeyDown;
         }
     }
 }

@@ -10,6 +10,7 @@ namespace DesktopLock
         [STAThread]
         public static void Main(string[] args)
         {
+            Application.ThreadException += (o, t) => new fError(t.Exception).ShowDialog();
             Application.Run(Start(args));
         }
 
@@ -17,15 +18,22 @@ namespace DesktopLock
         {
             string mode = args.Length > 0 ? args[0] : "";
 
-            BackgroundThread.SetPassowrd();
+            try
+            {
+                BackgroundThread.SetPassowrd();
 
-            if (mode == "/register" || BackgroundThread.PASSWORD == null)
-                return new Flocker(args.Length > 1 ? ColorTranslator.FromHtml(args[1]) : Color.FromArgb(BackgroundThread.APP_BASE_R, BackgroundThread.APP_BASE_G, BackgroundThread.APP_BASE_B));
-            if (mode == "/preview")
-                return new Flocker(true);
-            if (mode == "/desktop")
-                return new Flocker(new CvirualDesktop());
-            return new Flocker(false);
+                if (mode == "/register" || BackgroundThread.PASSWORD == null)
+                    return new Flocker(args.Length > 1 ? ColorTranslator.FromHtml(args[1]) : Color.FromArgb(BackgroundThread.APP_BASE_R, BackgroundThread.APP_BASE_G, BackgroundThread.APP_BASE_B));
+                if (mode == "/preview")
+                    return new Flocker(true);
+                if (mode == "/desktop")
+                    return new Flocker(new CvirualDesktop());
+                return new Flocker(false);
+            }
+            catch (Exception exception)
+            {
+                return new fError(exception);
+            }
         }
     }
 }

@@ -7,12 +7,11 @@ namespace Persistence
 {
     public class UserSettings
     {
-        private IxberixSoftware.Controls.MyTextBox txtPassword;
+        private IxberixSoftware.Controls.MyTextBox txtPassword = new IxberixSoftware.Controls.MyTextBox();
         private Color baseColor;
 
-        public UserSettings(System.Windows.Forms.Control owner)
+        public UserSettings(Control owner)
         {
-            txtPassword = new IxberixSoftware.Controls.MyTextBox();
             txtPassword.Width = 200;
             txtPassword.UseSystemPasswordChar = true;
             owner.Controls.Add(txtPassword);
@@ -22,35 +21,17 @@ namespace Persistence
             };
         }
 
-        public static string FileName
-        {
-            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "DesktopLock", "password.txt"); }
-        }
+        public static string FileName => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "DesktopLock", "password.txt");
 
-        public string Password
-        {
-            get { return txtPassword.Text; }
-        }
+        public string Password => txtPassword.Text;
 
-        public void EnablePasswordInput(bool enable)
-        {
-            txtPassword.Visible = enable;
-        }
+        public void EnablePasswordInput(bool enable) => txtPassword.Visible = enable;
 
-        public void SetKeyboardEncryption(bool encrypt)
-        {
-            txtPassword.UseSystemPasswordChar = encrypt;
-        }
+        public void SetKeyboardEncryption(bool encrypt) => txtPassword.UseSystemPasswordChar = encrypt;
 
-        public void SetBaseColor(int r, int g, int b)
-        {
-            baseColor = Color.FromArgb(r, g, b);
-        }
+        public void SetBaseColor(int r, int g, int b) => baseColor = Color.FromArgb(r, g, b);
 
-        public void ClearPassword()
-        {
-            txtPassword.Clear();
-        }
+        public void ClearPassword() => txtPassword.Clear();
 
         public void SavePassword()
         {
