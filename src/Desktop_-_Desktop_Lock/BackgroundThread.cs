@@ -11,7 +11,7 @@ namespace DesktopLock
         public static int APP_BASE_R = 0x00, APP_BASE_G = 0x33, APP_BASE_B = 0x66;
         public static string PASSWORD;
 
-        public static void SetPassowrd()
+        public static void SetPassword()
         {
             PASSWORD = null;
 

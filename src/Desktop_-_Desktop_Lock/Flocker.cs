@@ -246,7 +246,7 @@ namespace DesktopLock
             registerMode = false;
             settings = new Persistence.UserSettings(this);
 
-            BackgroundThread.SetPassowrd();
+            BackgroundThread.SetPassword();
 
             InitializeComponent();
 
@@ -292,7 +292,7 @@ namespace DesktopLock
             registerMode = false;
             settings = new Persistence.UserSettings(vir);
 
-            BackgroundThread.SetPassowrd();
+            BackgroundThread.SetPassword();
             InitializeComponent();
             Controls.Add(vir);
        }

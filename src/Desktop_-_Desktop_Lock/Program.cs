@@ -20,7 +20,7 @@ namespace DesktopLock
 
             try
             {
-                BackgroundThread.SetPassowrd();
+                BackgroundThread.SetPassword();
 
                 if (mode == "/register" || BackgroundThread.PASSWORD == null)
                     return new Flocker(args.Length > 1 ? ColorTranslator.FromHtml(args[1]) : Color.FromArgb(BackgroundThread.APP_BASE_R, BackgroundThread.APP_BASE_G, BackgroundThread.APP_BASE_B));
