@@ -233,7 +233,7 @@ namespace DesktopLock
 
     public class Flocker : System.Windows.Forms.Form
     {
-        private bool previous;
+        private bool preview;
         private Persistence.UserSettings settings;
         private bool registerMode;
         private bool lockActive;
@@ -242,7 +242,7 @@ namespace DesktopLock
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public Flocker(bool prev)
         {
-            previous = prev;
+            preview = prev;
             registerMode = false;
             settings = new Persistence.UserSettings(this);
 
@@ -250,7 +250,7 @@ namespace DesktopLock
 
             InitializeComponent();
 
-            if (!previous)
+            if (!preview)
                 settings.EnablePasswordInput(BackgroundThread.FINGERPRINT_SCAN_FORCED != 0x01);
             else
                 settings.EnablePasswordInput(false);
@@ -273,7 +273,7 @@ namespace DesktopLock
         {
             InitializeComponent();
 
-            previous = true;
+            preview = true;
             registerMode = true;
             settings = new Persistence.UserSettings(this);
 
@@ -288,7 +288,7 @@ namespace DesktopLock
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public Flocker(CvirualDesktop vir)
         {
-            previous = true;
+            preview = true;
             registerMode = false;
             settings = new Persistence.UserSettings(vir);
 
@@ -330,7 +330,7 @@ namespace DesktopLock
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SetupLocker()
         {
-            if (previous)
+            if (preview)
                 return;
 
             FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
