@@ -286,7 +286,7 @@ namespace DesktopLock
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public Flocker(CvirualDesktop vir)
+        public Flocker(CVirtualDesktop vir)
         {
             preview = true;
             registerMode = false;

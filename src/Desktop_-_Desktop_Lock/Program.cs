@@ -27,7 +27,7 @@ namespace DesktopLock
                 if (mode == "/preview")
                     return new Flocker(true);
                 if (mode == "/desktop")
-                    return new Flocker(new CvirualDesktop());
+                    return new Flocker(new CVirtualDesktop());
                 return new Flocker(false);
             }
             catch (Exception exception)

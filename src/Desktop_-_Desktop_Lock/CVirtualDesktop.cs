@@ -3,9 +3,9 @@ using System.Windows.Forms;
 
 namespace ValtaFen
 {
-    public class CvirualDesktop : System.Windows.Forms.Panel
+    public class CVirtualDesktop : System.Windows.Forms.Panel
     {
-        public CvirualDesktop()
+        public CVirtualDesktop()
         {
             Rectangle screen = SystemInformation.VirtualScreen;
             Bitmap picture = new Bitmap(screen.Width, screen.Height);
