@@ -61,7 +61,7 @@ namespace DesktopLock
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void InitializeComponent(string o)
+        private void InitializeComponent(string message)
         {
             components = new System.ComponentModel.Container();
             panel1 = new MyPanel();
@@ -100,7 +100,7 @@ namespace DesktopLock
             btnContinue.Click += btnContinue_Click;
             lblSendReport.Dock = DockStyle.Top;
             lblSendReport.Height = 60;
-            lblSendReport.Text = o + "\r\n\r\nPlease send the error report.";
+            lblSendReport.Text = message + "\r\n\r\nPlease send the error report.";
             grpAppInfo.Controls.AddRange(new Control[] { lblSoftwareName, txtApplicationName, lblAppVersion, txtAppVersion, lblCompany, lblProductVersion, lblExeVersion, lnkWebsite, lblSupport, lnkSupportMail, lnkDebuggerTool });
             grpAppInfo.Dock = DockStyle.Fill;
             grpAppInfo.Text = "Application";
