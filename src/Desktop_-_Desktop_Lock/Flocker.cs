@@ -295,7 +295,7 @@ namespace DesktopLock
             BackgroundThread.SetPassword();
             InitializeComponent();
             Controls.Add(vir);
-       }
+        }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void Flocker_FormClosing(object o, System.Windows.Forms.FormClosingEventArgs t)
