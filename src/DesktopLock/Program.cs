@@ -10,7 +10,7 @@ namespace DesktopLock
         [STAThread]
         public static void Main(string[] args)
         {
-            Application.ThreadException += (o, t) => new fError(t.Exception).ShowDialog();
+            Application.ThreadException += (sender, e) => new fError(e.Exception).ShowDialog();
             Application.Run(Start(args));
         }
 
